@@ -38,8 +38,8 @@ public class Heli : MonoBehaviour {
 
     void Start()
     {
-        // thisObject is assigned only in WaitAndGatherObjects, one second after Start, so it stays
-        // null until then.
+        //Define our main object.
+        thisObject = gameObject.transform;
         Invoke("WaitAndGatherObjects", 1);
 
         backRotorPush = 10;
@@ -47,8 +47,6 @@ public class Heli : MonoBehaviour {
 
     void WaitAndGatherObjects()
     {
-        //Define our main object.
-        thisObject = gameObject.transform;
         //Position our aircraft at the flight spawn.
         thisObject.position = GameObject.Find("StartPosition").transform.position;
         thisObject.rotation = GameObject.Find("StartPosition").transform.rotation;
