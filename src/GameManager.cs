@@ -1,0 +1,3 @@
+public class GameManager {
+    public static bool StabilityOn = true; //Levels the aircraft while flying.
+}
