@@ -201,7 +201,7 @@ public class Heli : MonoBehaviour {
         // This is reset every physics step, so a value set in the inspector is overridden.
         rotorPush = 120;
         //Adjust all forwards and backwards
-        rigidbody.AddRelativeForce(1 * sideSpeed * rotorPush, 1 * rotorSpeed * rotorPush, 1 * moveSpeed * rotorPush);
+        rigidbody.AddRelativeForce(sideSpeed * rotorPush, rotorSpeed * rotorPush, moveSpeed * rotorPush);
         rigidbody.AddRelativeTorque(Vector3.up * backRotorPush * backRotorPushSpeed * turnSensitvity);
 
         if (GameManager.StabilityOn == true)
