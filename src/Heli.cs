@@ -50,7 +50,7 @@ public class Heli : MonoBehaviour {
         //Position our aircraft at the flight spawn.
         thisObject.position = GameObject.Find("StartPosition").transform.position;
         thisObject.rotation = GameObject.Find("StartPosition").transform.rotation;
-        //Zero use the aircraft rigidbody.
+        //Zero out the aircraft rigidbody.
         thisObject.rigidbody.velocity = Vector3.zero;
         thisObject.rigidbody.angularVelocity = Vector3.zero;
     }
