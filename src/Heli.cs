@@ -213,15 +213,14 @@ public class Heli : MonoBehaviour {
 
         if (moveSpeed > 0)
         {
-            // This checks the world x velocity, not the velocity along the craft's own axes.
-            if (gameObject.rigidbody.velocity.x < .1f) {
+            if (transform.InverseTransformDirection(gameObject.rigidbody.velocity).z < .1f) {
                 thisObject.rigidbody.AddRelativeTorque(Vector3.right * tiltSensitivity);
             } 
         }
 
         if (moveSpeed < 0)
         {
-            if (gameObject.rigidbody.velocity.x > -.1f) {
+            if (transform.InverseTransformDirection(gameObject.rigidbody.velocity).z > -.1f) {
                 thisObject.rigidbody.AddRelativeTorque(Vector3.left * tiltSensitivity);
             }
         }

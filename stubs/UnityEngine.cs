@@ -63,7 +63,7 @@ public class Component {
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public Rigidbody rigidbody => gameObject.rigidbody;
-    public AudioSource audio => gameObject.audio;
+    public AudioSource audio => gameObject.GetComponent<AudioSource>();
 }
 
 public class Transform : Component {
@@ -71,6 +71,7 @@ public class Transform : Component {
     public Quaternion rotation = new(0, 0, 0, 1);
     public Vector3 eulerAngles => rotation.eulerAngles;
     public void Rotate(float x, float y, float z) { rotation = rotation * Quaternion.Euler(x, y, z); }
+    public Vector3 InverseTransformDirection(Vector3 v) => new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w) * v;
 }
 
 public class AudioSource : Component { public float volume = 1; }
@@ -108,7 +109,6 @@ public class GameObject {
     }
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
     public Rigidbody rigidbody => GetComponent<Rigidbody>();
-    public AudioSource audio => GetComponent<AudioSource>();
     public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 }
 
